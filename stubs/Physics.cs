@@ -86,7 +86,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public GameObject gameObject;
-        public Collider2D collider;
 
         public Transform transform
         {
@@ -106,7 +105,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public static Vector2 gravity = new Vector2(0, -9.81f);
+        static readonly Vector2 gravity = new Vector2(0, -9.81f);
         /// <summary>
         /// Gap within which two solid boxes still touch.
         /// </summary>
@@ -244,7 +243,7 @@ namespace UnityEngine
             {
                 if (self && self.gameObject.activeInHierarchy)
                 {
-                    Host.SendToAll(self.gameObject, message, trigger ? other : new Collision2D { gameObject = other.gameObject, collider = other });
+                    Host.SendToAll(self.gameObject, message, trigger ? other : new Collision2D { gameObject = other.gameObject });
                 }
             }
         }
