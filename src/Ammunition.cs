@@ -45,8 +45,9 @@ public class Ammunition : Pickup
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        // Only taken when the shot is not full, so a player with a full shot leaves it in place.
-        if (!FindObjectOfType<PlayerShoot>().CanShoot)
+        // Only taken by the player, and only when the shot is not full, so a player with a full shot
+        // leaves it in place.
+        if (collision.tag == "Player" && !FindObjectOfType<PlayerShoot>().CanShoot)
         {
             FindObjectOfType<PlayerShoot>().Charge();
 

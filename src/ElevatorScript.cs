@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Entrance elevators run the arrival sequence; exit elevators open on contact and finish the level
-/// on W.
+/// Entrance elevators run the arrival sequence; exit elevators open on the player's contact and
+/// finish the level on W.
 /// </summary>
 public class ElevatorScript : MonoBehaviour
 {
@@ -40,7 +40,7 @@ public class ElevatorScript : MonoBehaviour
 
     public void OnTriggerEnter2D(Collider2D other)
     {
-        if (!EnteranceElevator)
+        if (!EnteranceElevator && other.tag == "Player")
         {
             Open = true;
         }
@@ -84,7 +84,7 @@ public class ElevatorScript : MonoBehaviour
 
     public void OnTriggerExit2D(Collider2D other)
     {
-        if (!EnteranceElevator)
+        if (!EnteranceElevator && other.tag == "Player")
         {
             Open = false;
         }

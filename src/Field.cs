@@ -1,12 +1,19 @@
 using UnityEngine;
 
 /// <summary>
-/// Destroys any object that enters its trigger, the player included.
+/// Kills the player; any other object that enters its trigger is destroyed.
 /// </summary>
 public class Field : MonoBehaviour
 {
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        Destroy(collision.gameObject);
+        if (collision.tag == "Player")
+        {
+            collision.GetComponent<PlayerInfo>().Die();
+        }
+        else
+        {
+            Destroy(collision.gameObject);
+        }
     }
 }

@@ -47,8 +47,9 @@ public class UIController : MonoBehaviour
         {
             // Sign reduces any magnitude to a single step of +1 or -1.
             shootDat.SwitchTool((int)Mathf.Sign(scrollWheel));
-            UpdateToolTabs();
         }
+        // Every frame, so the tabs also show the selection that PlayerShoot.Start set after Awake.
+        UpdateToolTabs();
 
         lastScrollWheel = scrollWheel;
     }

@@ -182,6 +182,7 @@ public class JobTests
         PlayerShoot shoot = Play.Find<PlayerShoot>();
         UIController ui = Play.Find<UIController>();
         Assert.Equal(PlayerShoot.Projectiles.Linear, shoot.ProjectileSelected);
+        Assert.Equal(new[] { 1, 0.5f, 0.5f }, ui.uiToolTabs.Select(t => t.color.a));
         Play.Hold("Switch Tool", 1, 0.5f);
         Assert.Equal(PlayerShoot.Projectiles.Bouncy, shoot.ProjectileSelected);
         Assert.Equal(new[] { 0.5f, 1, 0.5f }, ui.uiToolTabs.Select(t => t.color.a));
@@ -225,6 +226,10 @@ public class JobTests
         Input.mousePosition = new Vector3(0, 300);
         Play.Press("Fire1");
         Play.Press("Fire2");
+        GameObject rock = Play.Rock(9, 1);
+        Play.Run(0.1f);
+        Assert.True(pickup.enabled);
+        Object.Destroy(rock);
         Play.Put(player, 9, 1);
         Play.Run(0.1f);
         Assert.True(shoot.CanShoot);
@@ -333,6 +338,11 @@ public class JobTests
         Play.Run(0.1f);
         Assert.True(player.GetComponent<PlayerInfo>().dead);
         Play.Run(2f);
+        Play.Put(player, 50, 1);
+        Play.Run(0.1f);
+        Assert.True(player);
+        Assert.True(player.GetComponent<PlayerInfo>().dead);
+        Play.Run(2f);
         Play.Put(player, 60, -21);
         Play.Run(0.1f);
         Assert.True(player.GetComponent<PlayerInfo>().dead);
@@ -402,7 +412,13 @@ public class JobTests
         ElevatorScript exit = Object.FindObjectsOfType<ElevatorScript>().First(e => !e.EnteranceElevator);
         LevelDat level = LevelDat.instance;
         Assert.Equal(4.1f, level.CurTime, 0.05f);
+        GameObject rock = Play.Rock(26.5f, 2);
+        Play.Run(0.5f);
+        Assert.False(exit.Open);
         Play.Put(player, 26, 1);
+        Play.Run(0.1f);
+        Assert.True(exit.Open);
+        Object.Destroy(rock);
         Play.Run(0.1f);
         Assert.True(exit.Open);
         Play.Put(player, 20, 1);
