@@ -41,7 +41,7 @@ public static class Scenes
         GameObject[] projectiles = { Projectile<LinearProjectile>(15, 0), Projectile<BouncyProjectile>(500, 1), Projectile<StickyProjectile>(500, 1) };
         Add<PlayerShoot>(player, ("projectilePrefabs", projectiles), ("projectileSelected", PlayerShoot.Projectiles.Sticky), ("shakeOnShoot", 0.1f),
             ("velocityForgiveness", 1.5f), ("tpParticlesIn", Particles()), ("tpParticlesOut", Particles()), ("distToHead", 0.5f), ("ammoTimer", 1f), ("anim", chargeFlash));
-        Make("ShooterGuard", 1, 0.5f, player.transform);
+        Make("ShotOrigin", 1, 0.5f, player.transform);
 
         GameObject cam = Make("Main Camera", 0, 1);
         cam.tag = "MainCamera";

@@ -55,7 +55,7 @@ public class CamScript : MonoBehaviour
         Player = playerObject != null ? playerObject.transform : null;
         if (Player != null)
         {
-            PlayerRGB = Player.GetComponent<Rigidbody2D>();
+            PlayerRB = Player.GetComponent<Rigidbody2D>();
         }
         else
         {
@@ -64,7 +64,7 @@ public class CamScript : MonoBehaviour
     }
 
     private Transform Player;
-    private Rigidbody2D PlayerRGB;
+    private Rigidbody2D PlayerRB;
     private const float PLAYERMINBOUND = 3f;
     private const float PLAYERMAXBOUND = 11f;
     // Update is called once per frame
@@ -112,7 +112,7 @@ public class CamScript : MonoBehaviour
             desiredOrth = minOrth;
             // Speed 3 maps to minOrth and 11 to maxOrth; with 7..13, speed 7 gives 7 + 0.5 * 6 =
             // 10.
-            float playerSpeed = PlayerRGB.velocity.magnitude;
+            float playerSpeed = PlayerRB.velocity.magnitude;
             float dif = playerSpeed - PLAYERMINBOUND;
             dif /= (PLAYERMAXBOUND - PLAYERMINBOUND);
             float m = dif * (maxOrth - minOrth);

@@ -18,7 +18,7 @@ public class PlayerShoot : MonoBehaviour
     GameObject[] projectilePrefabs;
     [SerializeField]
     Projectiles projectileSelected;
-    Transform shooterGuard;
+    Transform shotOrigin;
     [SerializeField]
     float shakeOnShoot;
     [SerializeField]
@@ -55,7 +55,7 @@ public class PlayerShoot : MonoBehaviour
     {
         // Steps one forward from the serialized selection, then applies the level's allowed types.
         SwitchTool(1);
-        shooterGuard = transform.GetChild(0);
+        shotOrigin = transform.GetChild(0);
     }
 
     private void Update()
@@ -101,15 +101,15 @@ public class PlayerShoot : MonoBehaviour
     {
         Camera.main.GetComponent<CamScript>().ShakeScreen(shakeOnShoot, .15f, true);
 
-        // Places the guard one unit from the head point, distToHead above the pivot, toward the
+        // Places the origin one unit from the head point, distToHead above the pivot, toward the
         // mouse, so every shot leaves from the same radius.
-        shooterGuard.position = ((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition) - new Vector2(transform.position.x, transform.position.y + distToHead)).normalized + new Vector2(transform.position.x, transform.position.y + distToHead);
+        shotOrigin.position = ((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition) - new Vector2(transform.position.x, transform.position.y + distToHead)).normalized + new Vector2(transform.position.x, transform.position.y + distToHead);
 
-        Projectile p = Instantiate(projectilePrefabs[(int)projectileSelected], shooterGuard.position, Quaternion.identity).GetComponent<Projectile>();
-        p.transform.position = shooterGuard.position;
+        Projectile p = Instantiate(projectilePrefabs[(int)projectileSelected], shotOrigin.position, Quaternion.identity).GetComponent<Projectile>();
+        p.transform.position = shotOrigin.position;
         // Move is that unit offset, a normalized direction that the projectile multiplies by its
         // speed.
-        p.Move = shooterGuard.position - new Vector3(transform.position.x, transform.position.y + distToHead, transform.position.z);
+        p.Move = shotOrigin.position - new Vector3(transform.position.x, transform.position.y + distToHead, transform.position.z);
 
         LevelDat.instance.CurShot++;
 
