@@ -109,14 +109,12 @@ public class CamScript : MonoBehaviour
         }
         if (Target == Player)
         {
-            desiredOrth = minOrth;
             // Speed 3 maps to minOrth and 11 to maxOrth; with 7..13, speed 7 gives 7 + 0.5 * 6 =
             // 10.
             float playerSpeed = PlayerRB.velocity.magnitude;
             float dif = playerSpeed - PLAYERMINBOUND;
             dif /= (PLAYERMAXBOUND - PLAYERMINBOUND);
-            float m = dif * (maxOrth - minOrth);
-            desiredOrth = m + minOrth;
+            desiredOrth = dif * (maxOrth - minOrth) + minOrth;
             // Below speed 3 the value falls under minOrth and is clamped up; above, it may
             // overshoot maxOrth by up to 5.
             Camera.main.orthographicSize = Mathf.Lerp(Camera.main.orthographicSize, Mathf.Clamp(desiredOrth, minOrth, maxOrth + 5f), Time.deltaTime);

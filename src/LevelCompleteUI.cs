@@ -77,26 +77,25 @@ public class LevelCompleteUI : MonoBehaviour
     IEnumerator ShowTextCRT(Text _t, string _line, float _time)
     {
         int letterIndex = 0;
-        string LineToRead = _line;
         string CurText = "";
         bool drawing = true;
         bool statePass = true;
         while (statePass)
         {
             // Drawing flips every frame, so one letter appears every second frame.
-            if(CurText.Length < LineToRead.Length)
+            if(CurText.Length < _line.Length)
             {
                 drawing = !drawing;
                 if (drawing)
                 {
                     // Substring runs one letter behind letterIndex, so the first drawn frame shows
                     // an empty string.
-                    CurText = LineToRead.Substring(0, letterIndex);
+                    CurText = _line.Substring(0, letterIndex);
                     letterIndex++;
                     _t.text = CurText;
                 }
             }
-            if (CurText.Length == LineToRead.Length)
+            if (CurText.Length == _line.Length)
             {
                 // dTime is shared across lines and reset when each line finishes holding for _time
                 // seconds.

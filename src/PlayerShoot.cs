@@ -122,10 +122,8 @@ public class PlayerShoot : MonoBehaviour
 
         Instantiate(tpParticlesIn, transform.position, Quaternion.identity);
 
-        Transform projectilePos = activeProjectile.transform;
-
         // The position is read before the projectile is destroyed below.
-        transform.position = projectilePos.position;
+        transform.position = activeProjectile.transform.position;
 
         Destroy(activeProjectile.gameObject);
 

@@ -21,7 +21,7 @@ public class UIMoveLoop : MonoBehaviour
         // Below YPoint it jumps back to YReset, which makes the motion loop.
         if(myTrans.anchoredPosition.y < YPoint)
         {
-            myTrans.anchoredPosition = (Vector2)new Vector3(myTrans.anchoredPosition.x, YReset);
+            myTrans.anchoredPosition = new Vector2(myTrans.anchoredPosition.x, YReset);
         }
     }
 }
