@@ -147,7 +147,7 @@ public class PlayerShoot : MonoBehaviour
         newRawIndex += d;
 
         // Cycle
-        newRawIndex = Cycle(0, 2, newRawIndex);
+        newRawIndex = Cycle((int)Projectiles.Linear, (int)Projectiles.Sticky, newRawIndex);
 
         // Each filter moves off a disallowed type, preferring Linear and then Bouncy or Sticky; if
         // any type is allowed, the result is always an allowed one.
@@ -162,37 +162,37 @@ public class PlayerShoot : MonoBehaviour
         else
         {
             // Enable filters
-            if (!Dat.CanUseNorm && newRawIndex == 0)
+            if (!Dat.CanUseNorm && newRawIndex == (int)Projectiles.Linear)
             {
                 if (Dat.CanUseBouncy)
                 {
-                    newRawIndex = 1;
+                    newRawIndex = (int)Projectiles.Bouncy;
                 }
                 else
                 {
-                    newRawIndex = 2;
+                    newRawIndex = (int)Projectiles.Sticky;
                 }
             }
-            if (!Dat.CanUseBouncy && newRawIndex == 1)
+            if (!Dat.CanUseBouncy && newRawIndex == (int)Projectiles.Bouncy)
             {
                 if (Dat.CanUseNorm)
                 {
-                    newRawIndex = 0;
+                    newRawIndex = (int)Projectiles.Linear;
                 }
                 else
                 {
-                    newRawIndex = 2;
+                    newRawIndex = (int)Projectiles.Sticky;
                 }
             }
-            if (!Dat.CanUseSticky && newRawIndex == 2)
+            if (!Dat.CanUseSticky && newRawIndex == (int)Projectiles.Sticky)
             {
                 if (Dat.CanUseNorm)
                 {
-                    newRawIndex = 0;
+                    newRawIndex = (int)Projectiles.Linear;
                 }
                 else
                 {
-                    newRawIndex = 1;
+                    newRawIndex = (int)Projectiles.Bouncy;
                 }
             }
 
