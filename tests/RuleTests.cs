@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on, related cases together.
+/// The rules that the game's behaviour rests on, related cases together.
 /// </summary>
 public class RuleTests
 {

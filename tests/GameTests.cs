@@ -6,9 +6,9 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// One test a job of the game, through the example's scenes.
+/// One test for each thing the game does, through the example's scenes.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     [Fact]
     public void TitleScreenShowsOnePanelAndLoadsTheChosenScene()
